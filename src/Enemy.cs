@@ -38,9 +38,15 @@ public class Enemy : MonoBehaviour
         m_HudText = HpBarManager.Instance.GetHudText().GetComponent<bl_HUDText>();
         m_HudText.CanvasParent = GameObject.Find("Canvas").transform;
         worldPos = hp_Position.position;
+        m_HpBarGo = HpBarManager.Instance.GetHpBar();
+        m_HpBarSlider = m_HpBarGo.GetComponent<Slider>();
     }
     void Update()
     {
+        if (m_HpBarGo != null)
+        {
+            HpBarFollowEnemy();
+        }
         if (Input.GetKeyDown(KeyCode.Y))
         {
             ObjPool.Instance.UnSpawn(gameObject);
@@ -61,6 +67,7 @@ public class Enemy : MonoBehaviour
         Enemy goo=enemy;
         goo.m_EnemyAnim.SetTrigger("Hit");
         goo.m_EnemyHp -= damage;
+        m_HpBarSlider.value = m_EnemyHp / m_TotalHp;
         //伤害文字
         if (m_HudText!=null)
         {

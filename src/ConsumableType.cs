@@ -1,0 +1,8 @@
+/// <summary>
+/// 消耗品类型
+/// </summary>
+public enum ConsumableType
+{
+    HealthPotion,
+    ManaPotion
+}

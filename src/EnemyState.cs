@@ -1,0 +1,7 @@
+/// <summary>
+/// 敌人状态
+/// </summary>
+public enum EnemyState
+{
+    Idle
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 物品类型
+/// </summary>
+public enum ItemType
+{
+    Material,
+    Consumable,
+    Weapon,
+    Equipment
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// 物品品质
+/// </summary>
+public enum Quality
+{
+    Common,
+    UnCommon,
+    Rare,
+    Epic,
+    Legendary,
+    Artifact
+}
