@@ -34,15 +34,22 @@ namespace UnityEngine
         public bool isKinematic;
         public RigidbodyConstraints constraints;
         Vector3? m_MoveTo;
+        float m_FallSpeed;
 
         public void MovePosition(Vector3 position) => m_MoveTo = position;
 
-        /// The physics step: a pending MovePosition, else the velocity over one frame.
+        /// The physics step: a pending MovePosition, else the velocity over one frame; a body that
+        /// isn't kinematic falls by gravity to the ground at y = 0 (the scenes have no other collider).
         internal void Step()
         {
-            if (m_MoveTo != null) transform.position = m_MoveTo.Value;
-            else if (!isKinematic) transform.position += velocity * Time.deltaTime;
+            Vector3 p = m_MoveTo ?? (isKinematic ? transform.position : transform.position + velocity * Time.deltaTime);
             m_MoveTo = null;
+            if (!isKinematic)
+            {
+                m_FallSpeed = p.y > 0 ? m_FallSpeed + 9.81f * Time.deltaTime : 0;
+                p.y = Math.Max(0, p.y - m_FallSpeed * Time.deltaTime);
+            }
+            transform.position = p;
         }
     }
 

@@ -80,6 +80,7 @@ namespace UnityEngine
                 Call(mb, "Start");
             }
             events?.Invoke();
+            foreach (Func<bool> tween in s_Tweens.ToList()) if (!tween()) s_Tweens.Remove(tween);
             Each(behaviours, "Update");
             foreach (Invocation invocation in s_Invokes.ToList().Where(i => Time.time >= i.m_At))
             {
@@ -88,7 +89,6 @@ namespace UnityEngine
                 if (invocation.m_Owner) Call(invocation.m_Owner, invocation.m_Method);
             }
             Resume(1);
-            foreach (Func<bool> tween in s_Tweens.ToList()) if (!tween()) s_Tweens.Remove(tween);
             Each(behaviours, "LateUpdate");
             if (s_Async != null && s_Async.progress < 0.9f)
             {
