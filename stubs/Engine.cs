@@ -97,7 +97,6 @@ namespace UnityEngine
             else if (s_Async != null && s_Async.allowSceneActivation)
             {
                 s_Async.progress = 1;
-                s_Async.isDone = true;
                 s_PendingScene = s_Async.m_SceneIndex;
                 s_Async = null;
             }
@@ -308,8 +307,8 @@ namespace UnityEngine
         public static int height => 1080;
     }
 
-    public enum KeyCode { None, Y, LeftShift }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Y, LeftShift }
+    public enum TouchPhase { Began, Moved, Stationary }
 
     public struct Touch
     {
@@ -383,7 +382,6 @@ namespace UnityEngine
     {
         internal int m_SceneIndex;
         public float progress;
-        public bool isDone;
         public bool allowSceneActivation = true;
     }
 }
