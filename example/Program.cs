@@ -76,8 +76,8 @@ namespace Example
                         Input.axes[string.Join(" ", words.Skip(1).SkipLast(1))] = float.Parse(words.Last());
                         break;
                     case "touch":
-                        float[] p = words.Skip(1).Select(float.Parse).ToArray();
-                        Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(p[0], p[1]) }, new Touch { phase = TouchPhase.Moved, position = new Vector2(p[2], p[3]) } };
+                        float[] p = words.Skip(1).Take(4).Select(float.Parse).ToArray();
+                        Input.touches = new[] { new Touch { phase = words.Contains("still") ? TouchPhase.Stationary : TouchPhase.Moved, position = new Vector2(p[0], p[1]) }, new Touch { phase = TouchPhase.Moved, position = new Vector2(p[2], p[3]) } };
                         Frame();
                         break;
                     case "show":
