@@ -24,10 +24,8 @@ public class MainCameraMove : MonoBehaviour {
     private void Update() {
         if (Input.touchCount > 1) {
             if (Input.GetTouch(0).phase == TouchPhase.Stationary && Input.GetTouch(1).phase == TouchPhase.Moved) {
-                if (Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(1).phase == TouchPhase.Moved) {
-                    x += Input.GetAxis("Mouse X") * m_XSpeed * 0.02f;
-                    y -= Input.GetAxis("Mouse Y") * m_YSpeed * 0.02f;
-                }
+                x += Input.GetAxis("Mouse X") * m_XSpeed * 0.02f;
+                y -= Input.GetAxis("Mouse Y") * m_YSpeed * 0.02f;
             }
             // When both touches move, the finger spread is compared with the last frame. Spreading
             // widens the field of view by m_Distance and pinching narrows it. The old positions

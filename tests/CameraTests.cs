@@ -31,7 +31,7 @@ public class CameraTests
     }
 
     [Fact]
-    public void MainCameraStaysBehindThePlayerAndTwoFingersZoomWithin30To90()
+    public void MainCameraStaysBehindThePlayerTwoFingersZoomWithin30To90AndOneDragOrbits()
     {
         Play.Run("axis Vertical 1", "frames 20", "axis Vertical 0", "frames 1");
         Assert.True(m_Main.transform.position == m_Player.position + Quaternion.Euler(20, 0, 0) * new Vector3(0, 0, -8));
@@ -43,6 +43,10 @@ public class CameraTests
         Play.Run("touch 900 500 1000 500");
         Assert.Equal(68f, m_Main.fieldOfView);
         Play.Run("touch 800 500 1100 500", "touch 700 500 1200 500", "touch 600 500 1300 500");
+        Assert.Equal(90f, m_Main.fieldOfView);
+
+        Play.Run("axis Mouse X 1", "touch 900 500 1000 500 still");
+        Assert.Equal(0.4f, m_Main.transform.eulerAngles.y, 3);
         Assert.Equal(90f, m_Main.fieldOfView);
     }
 }
