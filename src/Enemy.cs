@@ -73,10 +73,9 @@ public class Enemy : MonoBehaviour
         {
             m_HudText.NewText(damage.ToString(), transform, Color.red, 49, 10f, 30f, 20f, bl_Guidance.Up);
         }
-        // Knockback is the player's forward, turned into this enemy's local space, negated and
-        // scaled by backward, plus jumpheight upward. It is a relative 0.3 s tween that blends
-        // with other moves.
-        goo.transform.DOBlendableLocalMoveBy(-transform.InverseTransformDirection(GameMgr.Instance.Player.transform.forward) * backward + Vector3.up *jumpheight, 0.3f, false);
+        // Knockback is the player's forward in world space, scaled by backward, plus jumpheight
+        // upward. It is a relative 0.3 s tween that blends with other moves.
+        goo.transform.DOBlendableMoveBy(GameMgr.Instance.Player.transform.forward * backward + Vector3.up *jumpheight, 0.3f, false);
         //击打到敌人排涛光环
 
         Instantiate(m_DamageEffectPrefab, goo.transform.position + Vector3.up, Quaternion.identity);

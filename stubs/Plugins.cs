@@ -43,9 +43,9 @@ namespace DG.Tweening
             });
         }
 
-        public static void DOBlendableLocalMoveBy(this Transform target, Vector3 byValue, float duration, bool snapping)
+        public static void DOBlendableMoveBy(this Transform target, Vector3 byValue, float duration, bool snapping)
         {
-            Run(target, duration, (_, dt) => target.localPosition += byValue * dt);
+            Run(target, duration, (_, dt) => target.position += byValue * dt);
         }
     }
 }

@@ -70,7 +70,12 @@ public class FightTests
     {
         Enemy[] enemies = Approach();
         Slider[] bars = GameObject.Find("Canvas/HpBarManager").GetComponentsInChildren<Slider>();
-        string printed = Play.Run("click Canvas/AttackButton", "frames 10");
+        enemies[0].transform.rotation = Quaternion.Euler(0, 90, 0);
+        Vector3 before = enemies[0].transform.position;
+        string printed = Play.Run("click Canvas/AttackButton");
+        Vector3 knocked = enemies[0].transform.position - before;
+        Assert.True(knocked.z > 0.06f && System.Math.Abs(knocked.x) < 0.001f, "knocked along the player's forward, not " + knocked);
+        printed += Play.Run("frames 10");
         Assert.Contains("sound: Attack", printed);
         Assert.Equal(1, Param(m_Player.transform, "Attack"));
         Assert.Equal((900, 1, 0.9f), (enemies[0].m_EnemyHp, Param(enemies[0], "Hit"), bars[0].value));
