@@ -41,6 +41,17 @@ public class Enemy : MonoBehaviour
         m_HpBarGo = HpBarManager.Instance.GetHpBar();
         m_HpBarSlider = m_HpBarGo.GetComponent<Slider>();
     }
+    void OnEnable()
+    {
+        //从对象池取出时，死去的敌人回满血，重新取血条
+        if (m_EnemyHp <= 0)
+        {
+            m_EnemyHp = (int)m_TotalHp;
+            m_HpBarGo = HpBarManager.Instance.GetHpBar();
+            m_HpBarSlider = m_HpBarGo.GetComponent<Slider>();
+            m_HudText.gameObject.SetActive(true);
+        }
+    }
     void Update()
     {
         if (m_HpBarGo != null)

@@ -53,6 +53,17 @@ public class EnemyMove : MonoBehaviour
         m_EnemyRig =GetComponent<Rigidbody>();
         m_EnemyCollider = GetComponent<BoxCollider>();
     }
+    void OnEnable()
+    {
+        //从对象池取出时，死去的敌人复活
+        if (m_IsDead)
+        {
+            m_EnemyAnim.SetBool("IsDead", false);
+            m_EnemyRig.isKinematic = false;
+            m_EnemyCollider.isTrigger = false;
+            m_IsDead = false;
+        }
+    }
     void Start()
     {
         // Distance refreshes every 0.1 s, so the range checks below can lag by up to that much.

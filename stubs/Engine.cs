@@ -133,11 +133,16 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours) if (mb.m_Started && Live(mb)) Call(mb, method);
         }
 
+        /// Awake once, then OnEnable each time the behaviour becomes active.
         internal static void Awake(MonoBehaviour mb)
         {
-            if (mb.m_Awoken || !mb.gameObject.activeInHierarchy) return;
-            mb.m_Awoken = true;
-            Call(mb, "Awake");
+            if (!mb.gameObject.activeInHierarchy) return;
+            if (!mb.m_Awoken)
+            {
+                mb.m_Awoken = true;
+                Call(mb, "Awake");
+            }
+            if (mb.enabled) Call(mb, "OnEnable");
         }
 
         /// The most derived declaration of a parameterless method, public or private.

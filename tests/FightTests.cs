@@ -144,6 +144,11 @@ public class FightTests
         for (int i = 0; i < 1000 && enemy.gameObject.activeSelf; i++) Play.Run("frames 1");
         Assert.False(enemy.gameObject.activeSelf);
         Assert.True(enemy.transform.position.y < -5);
+
+        // Out of the trigger range and back: the pool hands the same enemy out alive again.
+        Play.Run("axis Vertical -1", "frames 150", "axis Vertical 1", "frames 100", "axis Vertical 0");
+        Assert.Equal((true, 1000, false, false), (enemy.gameObject.activeSelf, enemy.m_EnemyHp, Param(enemy, "IsDead"), enemy.GetComponent<Rigidbody>().isKinematic));
+        Assert.Equal((2, true), (GameObject.Find("Canvas/HpBarManager").GetComponentsInChildren<Slider>().Length, hudText.activeSelf));
     }
 
     [Fact]
