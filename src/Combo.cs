@@ -41,6 +41,7 @@ public class Combo : MonoBehaviour
         m_ComboImage.gameObject.SetActive(true);
         m_ComboCount++;
         m_NumberText.text = m_ComboCount.ToString();
+        transform.localScale = Vector3.one;
         transform.DOScale(1.2f, 0.5f);
         transform.DOShakePosition(1f, 15f, 10, 90, false);
     }

@@ -122,14 +122,13 @@ public class EnemyMove : MonoBehaviour
     {
         if (m_Enemy.m_EnemyHp > 0 && !m_IsDead)
         {
-            // Turns toward the player every frame while alive, even while patrolling. RandomPatrol
-            // blends its own turn on top.
-            Vector3 dir = m_PlayerTran.position - transform.position;
-            Quaternion rota2 = Quaternion.LookRotation(dir);
-            transform.rotation = Quaternion.Lerp(transform.rotation, rota2, m_EnemyRotation * Time.deltaTime);
-
             if (m_CurrentDistance < m_SearchRange)//如果对象距离敌人小于敌人搜寻范围
             {
+                // Turns toward the player while it is in range. RandomPatrol turns toward its
+                // patrol point instead.
+                Vector3 dir = m_PlayerTran.position - transform.position;
+                Quaternion rota2 = Quaternion.LookRotation(dir);
+                transform.rotation = Quaternion.Lerp(transform.rotation, rota2, m_EnemyRotation * Time.deltaTime);
                 m_EnemyAnim.SetBool("IsRun", true);
                 m_EnemyAnim.SetBool("IsWalk", false);
                 m_EnemyRig.MovePosition(transform.position + transform.forward * Time.deltaTime * m_EnemyRunSpeed);
@@ -148,7 +147,7 @@ public class EnemyMove : MonoBehaviour
                     if (m_AttackTimer>m_AttackRate)
                     {
                         m_EnemyAnim.SetTrigger("Attack");
-                        EnemyAttackEvent += m_PlayerAttack.playerByAttack;
+                        EnemyAttackEvent = m_PlayerAttack.playerByAttack;
                         // Damage goes straight to the player's playerByAttack, not through
                         // EnemyAttackEvent.
                         m_PlayerAttack.playerByAttack.Invoke(m_EnemyDamage);

@@ -22,7 +22,7 @@ public class FightTests
     /// Walks to (-5, 0, 14): the first enemy comes to fight, the second stays around its spawn point.
     Enemy[] Approach()
     {
-        Play.Run("axis Horizontal -1", "frames 50", "axis Horizontal 0", "axis Vertical 1", "frames 140", "axis Vertical 0", "frames 40");
+        Play.Run("axis Horizontal -1", "frames 50", "axis Horizontal 0", "axis Vertical 1", "frames 140", "axis Vertical 0", "frames 80");
         return m_Spawn.enemyList.Select(go => go.GetComponent<Enemy>()).ToArray();
     }
 
