@@ -21,12 +21,12 @@ public class Inventory : MonoBehaviour {
     /// Looks up the config item by id and stores one unit of it. Returns false when the id is
     /// unknown or no slot can take it.
     /// </summary>
-    public bool StormItem(int id) {
+    public bool StoreItem(int id) {
         Item newItem = InventoryManager.Instance.GetItemById(id);
-        return StromItem(newItem);
+        return StoreItem(newItem);
     }
 
-    public bool StromItem(Item item) {
+    public bool StoreItem(Item item) {
         if (item == null) {
             Debug.Log("item's id is not exist");
             return false;

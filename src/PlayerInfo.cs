@@ -57,7 +57,7 @@ public class PlayerInfo : Inventory {
         // Only a swap refreshes stats here. The caller in Slot starts its own refresh after a
         // plain put-in.
         if (itemSwap != null) {
-            Knapsack.Instance.StromItem(itemSwap);
+            Knapsack.Instance.StoreItem(itemSwap);
             StartCoroutine(UpdatePropertyText());
         }
     }

@@ -36,7 +36,7 @@ public class ShopPanel : Inventory {
     public override void Start() {
         base.Start();
         foreach (int id in m_ItemIdArray) {
-            StormItem(id);
+            StoreItem(id);
         }
         foreach (ShopSlot slot in m_SlotArray) {
             slot.SellItemEvent += SellItem;
@@ -47,7 +47,7 @@ public class ShopPanel : Inventory {
     /// 购买物品
     /// </summary>
     public void SelfBuyItem(Item item) {
-        Knapsack.Instance.StromItem(item);
+        Knapsack.Instance.StoreItem(item);
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ public class InventoryTests
         Assert.Equal((EquipType.Chest, 30, 5, 20, 10, "Sprites/Items/chest"), (chest.EquipType, chest.Stamina, chest.Agility, chest.FireResistance, chest.IceResistance, chest.SpritePath));
 
         Assert.Null(items.GetItemById(99));
-        Assert.False(global::Knapsack.Instance.StormItem(99));
+        Assert.False(global::Knapsack.Instance.StoreItem(99));
         Assert.Equal("- - - - - -", Knapsack());
     }
 
