@@ -23,7 +23,7 @@ public class Enemy : MonoBehaviour
     /// Handlers receive the enemy to damage. HP, animation and knockback go to that enemy, while
     /// the damage text and knockback axis come from this one.
     /// </summary>
-    public PlayerAttack.PlayerAttackHandlder selfByAttack;
+    public PlayerAttack.PlayerAttackHandler selfByAttack;
     void Start()
     {
         m_TotalHp = m_EnemyHp;

@@ -9,7 +9,7 @@ public class InventoryManager : MonoBehaviour {
     private static InventoryManager _instance;
     private List<Item> m_ItemList;
     private ToolTip m_ToolTip;
-    private Canvas m_Canvase;
+    private Canvas m_Canvas;
     private bool m_IsShowToolTip;
     private bool m_IsPickedupItem;
     private ItemUI m_PickedItem;
@@ -51,7 +51,7 @@ public class InventoryManager : MonoBehaviour {
     /// </summary>
     private void Start() {
         m_ToolTip = FindObjectOfType<ToolTip>();
-        m_Canvase = GameObject.Find("Canvas").GetComponent<Canvas>();
+        m_Canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
         m_PickedItem = GameObject.Find("PickedItem").GetComponent<ItemUI>();
         PickedItem.HideItemUI();
     }
@@ -61,7 +61,7 @@ public class InventoryManager : MonoBehaviour {
             Vector2 localPos;
             // Converts the pointer to canvas-local coordinates. The null camera suits a Screen
             // Space - Overlay canvas.
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Canvase.transform as RectTransform, Input.mousePosition, null, out  localPos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Canvas.transform as RectTransform, Input.mousePosition, null, out  localPos);
             // The 20,10 offset keeps the tooltip off the pointer. Making it the last sibling draws
             // it above the other siblings.
             m_ToolTip.SetToolTipPos(localPos + new Vector2(20f, 10f));
@@ -71,7 +71,7 @@ public class InventoryManager : MonoBehaviour {
         // shown or hidden.
         if (m_PickedItem) {
             Vector2 localPos;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Canvase.transform as RectTransform, Input.mousePosition, null, out  localPos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(m_Canvas.transform as RectTransform, Input.mousePosition, null, out  localPos);
             m_PickedItem.SetPickItemPos(localPos);
         }
     }

@@ -71,10 +71,10 @@ public class ItemUI : MonoBehaviour {
     /// The other stack's item and count are saved first, because SetItemUI overwrites them.
     /// </summary>
     public void ExchangeItemUI(ItemUI itemUI, int count=1) {
-        Item tepm = itemUI.Item;
+        Item tempItem = itemUI.Item;
         int tempCount = itemUI.Count;
         itemUI.SetItemUI(this.Item, this.Count);
-        this.SetItemUI(tepm, tempCount);
+        this.SetItemUI(tempItem, tempCount);
     }
 
     public void ShowItemUI() {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerAttack : MonoBehaviour
 {
-    public delegate void PlayerAttackHandlder(Enemy enemy, int damage, float backward, float jumpheight);
+    public delegate void PlayerAttackHandler(Enemy enemy, int damage, float backward, float jumpheight);
     /// <summary>
     /// EnemyMove invokes this with its damage.
     /// </summary>
