@@ -3,7 +3,7 @@ using UnityEngine;
 public class CameraFollow : MonoBehaviour
 {
     private Vector3 offset;//摄像机和对象的距离
-    private PlayerMove m_PlayerTrans;
+    private PlayerMove m_PlayerMove;
     public float m_CameraSpeed = 8f;
 
     void Awake()
@@ -11,14 +11,14 @@ public class CameraFollow : MonoBehaviour
     }
     void Start()
     {
-        m_PlayerTrans = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMove>();
+        m_PlayerMove = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerMove>();
         // Captured once from the scene layout. The camera keeps this offset and never turns with
         // the player.
-        offset = transform.position - m_PlayerTrans.transform.position;
+        offset = transform.position - m_PlayerMove.transform.position;
     }
     void Update()
     {
-        transform.position = m_PlayerTrans.transform.position + offset;
+        transform.position = m_PlayerMove.transform.position + offset;
         //摄像机距离
         if (Input.GetAxis("Mouse ScrollWheel") != 0f)
         {

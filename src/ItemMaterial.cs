@@ -8,8 +8,8 @@ public class ItemMaterial : Item {
     /// The description goes two blank lines below the base header and prices.
     /// </summary>
     public override string GetToolTipText() {
-        string colorStr = base.GetToolTipText ();
-        string returnStr = string.Format ("{0}\n\n\n{1}", colorStr, this.Description);
+        string result = base.GetToolTipText ();
+        string returnStr = string.Format ("{0}\n\n\n{1}", result, this.Description);
         return returnStr;
     }
 }

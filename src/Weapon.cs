@@ -27,8 +27,8 @@ internal class Weapon : Item {
     /// description after blank lines.
     /// </summary>
     public override string GetToolTipText() {
-        string colorStr = base.GetToolTipText();
-        string returnStr = string.Format("{0}\n{1}\n{2}物理伤害\n+<color={3}>{4}暴击等级</color>\n\n\n{5}", colorStr, "武器", Damage, "#68FF2CFF", CriticalRating, Description);
+        string result = base.GetToolTipText();
+        string returnStr = string.Format("{0}\n{1}\n{2}物理伤害\n+<color={3}>{4}暴击等级</color>\n\n\n{5}", result, "武器", Damage, "#68FF2CFF", CriticalRating, Description);
         return returnStr;
     }
 }
