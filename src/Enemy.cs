@@ -75,9 +75,8 @@ public class Enemy : MonoBehaviour
             return;
         }
         Combo.Instance.ShowCombo();//连击数添加1
-        Enemy goo=enemy;
-        goo.m_EnemyAnim.SetTrigger("Hit");
-        goo.m_EnemyHp -= damage;
+        enemy.m_EnemyAnim.SetTrigger("Hit");
+        enemy.m_EnemyHp -= damage;
         m_HpBarSlider.value = m_EnemyHp / m_TotalHp;
         //伤害文字
         if (m_HudText!=null)
@@ -86,10 +85,10 @@ public class Enemy : MonoBehaviour
         }
         // Knockback is the player's forward in world space, scaled by backward, plus jumpheight
         // upward. It is a relative 0.3 s tween that blends with other moves.
-        goo.transform.DOBlendableMoveBy(GameMgr.Instance.Player.transform.forward * backward + Vector3.up *jumpheight, 0.3f, false);
+        enemy.transform.DOBlendableMoveBy(GameMgr.Instance.Player.transform.forward * backward + Vector3.up *jumpheight, 0.3f, false);
         //击打到敌人排涛光环
 
-        Instantiate(m_DamageEffectPrefab, goo.transform.position + Vector3.up, Quaternion.identity);
+        Instantiate(m_DamageEffectPrefab, enemy.transform.position + Vector3.up, Quaternion.identity);
 
     }
     /// <summary>
@@ -112,7 +111,7 @@ public class Enemy : MonoBehaviour
         // last number stays readable.
         if (m_HpBarSlider.value<=0)
         {
-            Destroy(m_HpBarGo.gameObject);
+            Destroy(m_HpBarGo);
             Invoke("HideHudText", 2);
         }
     }

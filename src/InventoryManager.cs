@@ -89,13 +89,13 @@ public class InventoryManager : MonoBehaviour {
             Item newItem = null;
             int id = (int)itemJsonObject["id"].n;
             string name = itemJsonObject["name"].str;
-            Quality quality = (Quality)System.Enum.Parse(typeof(Quality), (string)itemJsonObject["quality"].str);
+            Quality quality = (Quality)System.Enum.Parse(typeof(Quality), itemJsonObject["quality"].str);
             string description = itemJsonObject["description"].str;
             int capacity = (int)itemJsonObject["capacity"].n;
             int buyPrice = (int)itemJsonObject["buyPrice"].n;
             int sellPrice = (int)itemJsonObject["sellPrice"].n;
             string spritePath = itemJsonObject["spritePath"].str;
-            ItemType itemType = (ItemType)System.Enum.Parse(typeof(ItemType), (string)itemJsonObject["type"].str);
+            ItemType itemType = (ItemType)System.Enum.Parse(typeof(ItemType), itemJsonObject["type"].str);
             // Type-specific keys: Consumable needs hp, mp and consumableType. Weapon needs damage,
             // criticalRating and weaponType. Equipment needs stamina, agility, fireResistance,
             // iceResistance and "EquipType" with a capital E.
@@ -106,13 +106,13 @@ public class InventoryManager : MonoBehaviour {
                 case ItemType.Consumable:
                     int hp = (int)itemJsonObject["hp"].n;
                     int mp = (int)itemJsonObject["mp"].n;
-                    ConsumableType consumableType = (ConsumableType)System.Enum.Parse(typeof(ConsumableType), (string)itemJsonObject["consumableType"].str);
+                    ConsumableType consumableType = (ConsumableType)System.Enum.Parse(typeof(ConsumableType), itemJsonObject["consumableType"].str);
                     newItem = new Consumable(consumableType, hp, mp, id, name, description, capacity, buyPrice, sellPrice, spritePath, quality, itemType);
                     break;
                 case ItemType.Weapon:
                     int damage = (int)itemJsonObject["damage"].n;
                     int criticalRating = (int)itemJsonObject["criticalRating"].n;   //暴击等级
-                    WeaponType weaponType = (WeaponType)System.Enum.Parse(typeof(WeaponType), (string)itemJsonObject["weaponType"].str);
+                    WeaponType weaponType = (WeaponType)System.Enum.Parse(typeof(WeaponType), itemJsonObject["weaponType"].str);
                     newItem = new Weapon(criticalRating, damage, weaponType, id, name, description, capacity, buyPrice, sellPrice, spritePath, quality, itemType);
                     break;
                 case ItemType.Equipment:
@@ -120,7 +120,7 @@ public class InventoryManager : MonoBehaviour {
                     int agility = (int)itemJsonObject["agility"].n;
                     int fireResistance = (int)itemJsonObject["fireResistance"].n;
                     int iceResistance = (int)itemJsonObject["iceResistance"].n;
-                    EquipType equipType = (EquipType)System.Enum.Parse(typeof(EquipType), (string)itemJsonObject["EquipType"].str);
+                    EquipType equipType = (EquipType)System.Enum.Parse(typeof(EquipType), itemJsonObject["EquipType"].str);
                     newItem = new Equipment(agility, stamina, fireResistance, iceResistance, equipType, id, name, description, capacity, buyPrice, sellPrice, spritePath, quality, itemType);
                     break;
             }

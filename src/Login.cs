@@ -14,7 +14,7 @@ public class Login : MonoBehaviour
     {
         // Found by hierarchy path, so renaming LoginPanel or SureText breaks this lookup.
         m_SureBtn = GameObject.Find("LoginPanel/SureText").GetComponent<Button>();
-        m_LoadUIPanel.gameObject.SetActive(false);
+        m_LoadUIPanel.SetActive(false);
     }
     void Start()
     {
@@ -29,7 +29,7 @@ public class Login : MonoBehaviour
     /// </summary>
     private void LoadScenes()
     {
-        m_LoadUIPanel.gameObject.SetActive(true);
+        m_LoadUIPanel.SetActive(true);
         //进度条0-9之间平均分成10份，首先分成0-100，101等分，然后乘10分的进度
         StartCoroutine(Load(2));//加载场景
     }

@@ -43,8 +43,7 @@ public class PlayerInfo : Inventory {
         // Each matching slot receives the item. An occupied slot keeps its object but takes the
         // new item, and its old item goes back to the knapsack.
         Item itemSwap = null;
-        foreach (EquipmentSlot slot in m_SlotArray) {
-            EquipmentSlot equipSlot = (EquipmentSlot)slot;
+        foreach (EquipmentSlot equipSlot in m_SlotArray) {
             if (equipSlot.IsMatchType(itemUI)) {
                 if (equipSlot.transform.childCount > 0) {
                     itemSwap = equipSlot.transform.GetChild(0).GetComponent<ItemUI>().Item;

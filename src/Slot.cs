@@ -67,11 +67,10 @@ public class Slot : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IP
                     if (Input.GetTouch(0).tapCount == 2) {
                         ItemUI temp = transform.GetChild(0).GetComponent<ItemUI>();
                         if (temp.Item is Equipment || temp.Item is Weapon) {
-                            ItemUI itemUi = temp;
                             // DestroyImmediate empties the slot right away, so the left-press
                             // handling below finds no child.
                             GameObject.DestroyImmediate(temp.gameObject);
-                            PlayerInfo.Instance.PutOn(itemUi);
+                            PlayerInfo.Instance.PutOn(temp);
                             InventoryManager.Instance.HideToolTip();
                             PlayerInfo.Instance.StartCoroutine(PlayerInfo.Instance.UpdatePropertyText());
                         }
