@@ -21,7 +21,7 @@ public class Enemy : MonoBehaviour
     private Vector3 worldPos;
     /// <summary>
     /// Handlers receive the enemy to damage. HP, animation and knockback go to that enemy, while
-    /// the damage text and knockback axis come from this one.
+    /// the damage text and hp bar come from this one.
     /// </summary>
     public PlayerAttack.PlayerAttackHandler selfByAttack;
     void Start()
